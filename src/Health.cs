@@ -93,7 +93,7 @@ public class Health : MonoBehaviour {
 		// Releases the constraints so the impulse can tumble the wreck.
 		GetComponent<Rigidbody> ().constraints = RigidbodyConstraints.None;
 
-		bulletPos = new Vector3 (bulletPos.x, bulletPos.y, bulletPos.y);
+		bulletPos = new Vector3 (bulletPos.x, bulletPos.y, bulletPos.z);
 
 		Vector3 dir = this.transform.position - bulletPos;
 
