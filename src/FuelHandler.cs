@@ -52,7 +52,6 @@ public class FuelHandler : MonoBehaviour {
 
 	void OnCollisionEnter (Collision coll) {
 		if (coll.transform.tag == "Player") {
-			// GainFuel leaves the fuel text as it is; it updates on the next repair or fuel tick.
 			coll.transform.GetComponent<PlayerMeters> ().GainFuel (fuel);
 			Destroy (this.gameObject);
 		}

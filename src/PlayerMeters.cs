@@ -45,6 +45,7 @@ public class PlayerMeters : MonoBehaviour {
 
 	public void GainFuel (int incoming) {
 		fuel += incoming;
+		fuelText.text = fuel.ToString ();
 	}
 
 	/// <summary>

@@ -70,7 +70,7 @@ public abstract class SceneTest {
 	}
 
 	protected static GameObject Gun (GameObject car, bool isPlayer) {
-		GameObject gun = Obj ("Untagged", 0, 0, 2, car);
+		GameObject gun = Obj ("Untagged", 0, 1, 0, car);
 		GunMovement aim = gun.AddComponent<GunMovement> ();
 		aim.isPlayer = isPlayer;
 		aim.myGun = gun.AddComponent<MeshRenderer> ();
@@ -138,13 +138,33 @@ public abstract class SceneTest {
 		GameObject gun = Gun (e, false);
 		health.myGun = gun.GetComponent<GunMovement> ();
 		health.myShooting = gun.GetComponent<ShootBullets> ();
+		health.fuelChunk = Chunk ();
+		return e;
+	}
+
+	protected static GameObject Chunk () {
 		GameObject chunk = Prefab ("fuel");
 		chunk.AddComponent<BoxCollider> ();
 		FuelHandler fh = chunk.AddComponent<FuelHandler> ();
 		fh.fuel = 5;
 		fh.range = 100;
 		fh.mSpeed = 5;
-		health.fuelChunk = chunk;
-		return e;
+		return chunk;
+	}
+
+	// A car that only the engine moves, with a box and a body.
+	protected static GameObject Body (string tag, float z) {
+		GameObject o = Obj (tag, 0, 0, z);
+		o.AddComponent<Rigidbody> ();
+		o.AddComponent<BoxCollider> ();
+		return o;
+	}
+
+	protected static PlayerMeters Meters (GameObject p, int fuel) {
+		PlayerMeters meters = p.AddComponent<PlayerMeters> ();
+		meters.fuel = fuel;
+		meters.fuelLossRate = 100;
+		meters.fuelText = Text ();
+		return meters;
 	}
 }

@@ -71,7 +71,7 @@ public class WorldTests : SceneTest {
 
 	[Fact]
 	public void EnemyGunTurnsToThePlayerAndFiresHalfItsCooldowns () {
-		Obj ("Player", 10, 0, 2);
+		Obj ("Player", 10, 1, 0);
 		GameObject gun = Gun (Obj (), false);
 		ShootBullets shoot = gun.GetComponent<ShootBullets> ();
 		Engine.Run (0.5f);

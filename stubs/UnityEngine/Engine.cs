@@ -10,13 +10,14 @@ namespace UnityEngine {
 	public static class Engine {
 		public static readonly List<GameObject> objects = new List<GameObject> ();
 		internal static readonly List<Routine> routines = new List<Routine> ();
+		static HashSet<(Collider, Collider)> touching = new HashSet<(Collider, Collider)> ();
 
 		// Every live component of type T, as the scene stands now.
 		internal static List<T> Live<T> () {
 			return objects.Where (o => o.live).SelectMany (o => o.components.OfType<T> ()).ToList ();
 		}
 
-		// One frame: Start, Update, due coroutines, then bodies move. A requested scene loads at either end.
+		// One frame: Start, Update, due coroutines, then bodies and agents move and touch. A requested scene loads at either end.
 		public static void Frame () {
 			Load ();
 			Time.time += Time.deltaTime;
@@ -39,6 +40,10 @@ namespace UnityEngine {
 			foreach (Rigidbody body in Live<Rigidbody> ()) {
 				body.transform.position += body.velocity * Time.deltaTime;
 			}
+			foreach (NavMeshAgent agent in Live<NavMeshAgent> ()) {
+				agent.Move ();
+			}
+			Touch ();
 			Load ();
 		}
 
@@ -63,6 +68,31 @@ namespace UnityEngine {
 				Object.Destroy (o);
 			}
 			routines.Clear ();
+		}
+
+		// Two colliders that start to overlap, one of them with a body, tell both objects' behaviours.
+		static void Touch () {
+			List<Collider> colliders = Live<Collider> ();
+			HashSet<(Collider, Collider)> now = new HashSet<(Collider, Collider)> ();
+			for (int i = 0; i < colliders.Count; i++) {
+				for (int j = i + 1; j < colliders.Count; j++) {
+					Collider a = colliders [i], b = colliders [j];
+					if ((a.GetComponent<Rigidbody> () || b.GetComponent<Rigidbody> ()) && a.Overlaps (b) && now.Add ((a, b)) && !touching.Contains ((a, b))) {
+						bool trigger = a.isTrigger || b.isTrigger;
+						Tell (a, b, trigger);
+						Tell (b, a, trigger);
+					}
+				}
+			}
+			touching = now;
+		}
+
+		static void Tell (Collider to, Collider other, bool trigger) {
+			foreach (MonoBehaviour b in to.gameObject.components.OfType<MonoBehaviour> ().ToList ()) {
+				if (other.alive) {
+					b.Call (trigger ? "OnTriggerEnter" : "OnCollisionEnter", trigger ? other : new Collision { transform = other.transform });
+				}
+			}
 		}
 
 		static void Load () {
