@@ -53,7 +53,7 @@ public class PlayerTests : SceneTest {
 		Engine.Run (1);
 		Assert.Equal (2, Count ("bullet"));
 		GameObject bullet = Engine.objects.Find (o => o.name == "bullet" && !o.prefab);
-		Assert.Equal (health.myShooting.transform.forward * 20, bullet.GetComponent<Rigidbody> ().velocity);
+		Assert.Equal (health.myShooting.transform.forward * 40, bullet.GetComponent<Rigidbody> ().velocity);
 	}
 
 	[Fact]
