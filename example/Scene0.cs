@@ -44,7 +44,7 @@ public static class Scene0 {
 		endZone.myMete = p.GetComponent<PlayerMeters> ();
 	}
 
-	static void Box (GameObject o, float x, float y, float z, bool trigger) {
+	public static void Box (GameObject o, float x, float y, float z, bool trigger) {
 		BoxCollider box = o.AddComponent<BoxCollider> ();
 		box.size = new Vector3 (x, y, z);
 		box.isTrigger = trigger;

@@ -5,18 +5,11 @@ using Xunit;
 
 // Jobs 2, 7, 9, 14, 15 and 18: what colliders, rays and the agent start.
 public class ContactTests : SceneTest {
-	static BoxCollider Zone (GameObject o, float width) {
-		BoxCollider box = o.AddComponent<BoxCollider> ();
-		box.size = new Vector3 (width, 4, 4);
-		box.isTrigger = true;
-		return box;
-	}
-
 	[Fact]
 	public void EnteringTheStartZoneTurnsTheSpawnersOnOnlyTheFirstTime () {
 		GameObject p = Body ("Player", 0);
 		GameObject zone = Obj ("Untagged", 0, 0, 10);
-		Zone (zone, 10);
+		Box (zone, 10, 4, 4, true);
 		StartScreen start = zone.AddComponent<StartScreen> ();
 		start.myText = Text ();
 		GameObject spawner = Obj ("Spawner");
@@ -114,7 +107,7 @@ public class ContactTests : SceneTest {
 	public void FinishShowsArrivalThenFuelThenRatingThenReloads () {
 		PlayerMeters meters = Meters (Body ("Player", 0), 350);
 		GameObject zone = Obj ("Untagged", 0, 0, 50);
-		Zone (zone, 20);
+		Box (zone, 20, 4, 4, true);
 		EndTrigger end = zone.AddComponent<EndTrigger> ();
 		end.endText = Text ();
 		end.endText.enabled = false;
