@@ -31,8 +31,7 @@ public static class Program {
 			if (aim >= 0) {
 				Input.mousePosition = new Vector3 (float.Parse (words [aim + 1]), float.Parse (words [aim + 2]), 0);
 			}
-			for (int i = (int) Math.Round (float.Parse (words [0]) / Time.deltaTime); i > 0; i--) {
-				Engine.Frame ();
+			Engine.Run (float.Parse (words [0]), () => {
 				foreach (Text text in new [] { Scene0.health, Scene0.fuel, Scene0.message, Scene0.end }) {
 					string now = text.enabled ? text.text.Replace ('\n', ' ') : "";
 					if (shown.GetValueOrDefault (text) != now) {
@@ -40,7 +39,7 @@ public static class Program {
 						output.WriteLine ($"{Time.time:F2}s {text.gameObject.name}: {now}");
 					}
 				}
-			}
+			});
 			Transform player = GameObject.FindGameObjectWithTag ("Player").transform;
 			output.WriteLine ($"{Time.time:F2}s player at {player.position}, health {Scene0.health.text}, fuel {Scene0.fuel.text}");
 		}

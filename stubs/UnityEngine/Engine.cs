@@ -47,9 +47,11 @@ namespace UnityEngine {
 			Load ();
 		}
 
-		public static void Run (float seconds) {
+		// Runs that many seconds of frames, calling after (if given) at the end of each.
+		public static void Run (float seconds, Action after = null) {
 			for (int i = (int) Math.Round (seconds / Time.deltaTime); i > 0; i--) {
 				Frame ();
+				after?.Invoke ();
 			}
 		}
 
