@@ -51,9 +51,11 @@ public class DoorController : MonoBehaviour {
 		float dist = (transform.position - player.position).sqrMagnitude;
 		if (dist <= range && !open) {
 			open = true;
+			StopCoroutine ("MoveDown");
 			StartCoroutine ("MoveUp");
 		} else if (dist > range && open) {
 			open = false;
+			StopCoroutine ("MoveUp");
 			StartCoroutine ("MoveDown");
 		}
 		yield return new WaitForSeconds (0.25f);

@@ -21,7 +21,7 @@ public class GunMovement : MonoBehaviour {
 		player = GameObject.FindGameObjectWithTag ("Player").transform;
 		if (!isPlayer) {
 			if (myGun.isVisible) {
-				Destroy (this.transform.parent);
+				Destroy (this.transform.parent.gameObject);
 			}
 		}
 

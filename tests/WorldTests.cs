@@ -74,7 +74,11 @@ public class WorldTests : SceneTest {
 		Obj ("Player", 10, 1, 0);
 		GameObject gun = Gun (Obj (), false);
 		ShootBullets shoot = gun.GetComponent<ShootBullets> ();
+		// A car whose gun starts in view is removed.
+		GameObject seen = Obj ();
+		Gun (seen, false).GetComponent<MeshRenderer> ().isVisible = true;
 		Engine.Run (0.5f);
+		Assert.True (seen == null);
 		Assert.InRange (shoot.fireRate, 0.5f, 1.5f);
 		Assert.True (gun.transform.forward.x > 0.99f);
 		int before = Count ("bullet");
@@ -98,6 +102,19 @@ public class WorldTests : SceneTest {
 		p.transform.position = new Vector3 (0, 0, 20);
 		Engine.Run (2.5f);
 		Assert.InRange (door.transform.position.y, -0.05f, 0);
+		// Leaving while it rises, or coming back while it sinks, turns it back.
+		p.transform.position = new Vector3 (0, 0, 5);
+		Engine.Run (0.6f);
+		p.transform.position = new Vector3 (0, 0, 20);
+		Engine.Run (2);
+		Assert.InRange (door.transform.position.y, -0.05f, 0);
+		p.transform.position = new Vector3 (0, 0, 5);
+		Engine.Run (2.5f);
+		p.transform.position = new Vector3 (0, 0, 20);
+		Engine.Run (0.6f);
+		p.transform.position = new Vector3 (0, 0, 5);
+		Engine.Run (2);
+		Assert.InRange (door.transform.position.y, 3, 3.05f);
 	}
 
 	[Fact]
