@@ -93,8 +93,6 @@ public class Health : MonoBehaviour {
 		// Releases the constraints so the impulse can tumble the wreck.
 		GetComponent<Rigidbody> ().constraints = RigidbodyConstraints.None;
 
-		bulletPos = new Vector3 (bulletPos.x, bulletPos.y, bulletPos.z);
-
 		Vector3 dir = this.transform.position - bulletPos;
 
 		GetComponent<Rigidbody> ().AddForce (dir * myForce, ForceMode.Impulse);
