@@ -25,7 +25,7 @@ public class BulletController : MonoBehaviour {
 		Collider[] colliders = Physics.OverlapSphere (this.transform.position, radius);
 		for (int i = 0; i < colliders.Length; i++) {
 			if (colliders [i].GetComponent<Health> ()) {
-				colliders [i].GetComponent<Health> ().GetComponent<Health> ().LoseHealth (damage, this.transform.position);
+				colliders [i].GetComponent<Health> ().LoseHealth (damage, this.transform.position);
 			}
 		}
 		Instantiate (explosion, this.transform.position, Quaternion.identity);
