@@ -35,7 +35,6 @@ public class AIVehicleMovement : MonoBehaviour {
 	}
 
 	void Move () {
-		Vector3 moveVec = this.transform.forward;
 		rigbod.velocity = transform.forward * mSpeed;
 	}
 
